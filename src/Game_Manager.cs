@@ -41,7 +41,7 @@ public class Game_Manager : MonoBehaviour {
 			{
 				float _dist1 = Vector3.Distance (car.transform.position, Player.transform.position);
 				// A dist of 0 means no candidate yet, so the first car always wins; dist is
-				// cleared again only in switch_to_walking.
+				// cleared again in switch_to_walking.
 				if(dist == 0 || dist > _dist1)
 				{
 					dist = _dist1;
@@ -64,19 +64,19 @@ public class Game_Manager : MonoBehaviour {
 			Debug.Log("TOO FAR");
 		} else {
 			if(closest_car.GetComponent<TSSimpleCar>() && closest_car.GetComponent<TSSimpleCar>().crashed){GameObject.Find("SF").GetComponent<sound_effect>().Play_sound("abort_mission"); return;}
-			// A traffic car is swapped for a drivable one, then the nearest CAR is searched again;
-			// closest_car ends as the last one in the array, not the nearest.
+			// A traffic car is swapped for a drivable one, then the nearest CAR is searched again.
 			if(closest_car.GetComponent<UnityStandardAssets.Vehicles.Car.Car_switcher>().fromAI){siren_btn.SetActive(false)
 					; closest_car.GetComponent<UnityStandardAssets.Vehicles.Car.Car_switcher>().change_cars();
 				cars = GameObject.FindGameObjectsWithTag ("CAR");
+				dist = 0;
 				foreach(GameObject car in cars)
 				{
 					float _dist1 = Vector3.Distance (car.transform.position, Player.transform.position);
 					if(dist == 0 || dist > _dist1)
 					{
 						dist = _dist1;
+						closest_car = car;
 					}
-					closest_car = car;
 				}
 			}
 			GameObject.Find("SF").GetComponent<sound_effect>().Play_sound("enter_car");

@@ -58,7 +58,7 @@ public class Gameplay_menu_control : MonoBehaviour {
 
 		if (sc == "home") {
 			GameObject.Find("SF").GetComponent<sound_effect>().Play_sound("btn");
-			garage_s.SetActive(true);
+			headquarters_s.SetActive(true);
 			PlayerPrefs.SetInt ("Screen", 2);
 			camera_ob.SetActive(false);
 			Time.timeScale = 0;

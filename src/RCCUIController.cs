@@ -12,6 +12,7 @@ public class RCCUIController : MonoBehaviour , IPointerDownHandler ,IPointerUpHa
     public string Axis_to_change;
 	
 	public float sensitivity = 3f;
+	private float last_input;
 
 	public void OnPointerDown (PointerEventData eventData) {
 		pressing = true;
@@ -48,9 +49,9 @@ public class RCCUIController : MonoBehaviour , IPointerDownHandler ,IPointerUpHa
 		}
 		
 		
-		// The axis is written only while input is above zero. This code never writes the zero
-		// value itself.
-		if (effect_input && input > 0){
+		// The axis is written while input is above zero, and once more on the frame it falls to
+		// zero, so a control at rest leaves a shared axis to the other control.
+		if (effect_input && (input > 0 || last_input > 0)){
             if (negative_input)
             {
                 UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetAxis(Axis_to_change, -1 * input);
@@ -58,6 +59,7 @@ public class RCCUIController : MonoBehaviour , IPointerDownHandler ,IPointerUpHa
             else UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.SetAxis(Axis_to_change, input);
 
         }
+		last_input = input;
 
 	}
 }

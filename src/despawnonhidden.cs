@@ -8,7 +8,7 @@ public class despawnonhidden : MonoBehaviour
 	}
  
 	void OnBecomeInvisible() {
-    gameObject.SetActive(true);
+    gameObject.SetActive(false);
     Debug.Log("Deactivated");
 	}
  

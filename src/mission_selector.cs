@@ -70,7 +70,7 @@ public class Mission_selector : MonoBehaviour {
 		missions_markers = false;
 
 		select_mission(mission_type , mission_index);
-		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t , " Number : " + mission_index + 1 , "" , 0);
+		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t , " Number : " + (mission_index + 1) , "" , 0);
 	}
 
 
@@ -154,7 +154,7 @@ public class Mission_selector : MonoBehaviour {
 
 	public void abort_mission(){
 		
-		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t +" "+ mission_index + 1, " ABORTED " , "" , 0);
+		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t +" "+ (mission_index + 1), " ABORTED " , "" , 0);
 
 		inMission = false;
 		AS.Stop();
@@ -169,7 +169,7 @@ public class Mission_selector : MonoBehaviour {
 
 	public void mission_comp_fun(){
 		
-		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t +" "+ mission_index + 1, " COMPLETE " , "" , 0);
+		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t +" "+ (mission_index + 1), " COMPLETE " , "" , 0);
 
 		change_sprites();
 		inMission = false;
@@ -185,7 +185,7 @@ public class Mission_selector : MonoBehaviour {
 
 	public void mission_failed_fun(){
 
-		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t +" "+ mission_index + 1, " FAILED " , "" , 0);
+		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t +" "+ (mission_index + 1), " FAILED " , "" , 0);
 
 		current_mission.SetActive(false);
 		// If a restart was requested, the same object is deactivated and then activated again.
