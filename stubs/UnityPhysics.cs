@@ -38,7 +38,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Vector3 point, normal;
-		public float distance;
 		public Collider collider;
 		public Transform transform { get { return collider.transform; } }
 	}
@@ -98,7 +97,7 @@ namespace UnityEngine
 				if (t < 0 || t > best) continue;
 				best = t;
 				Vector3 point = origin + d * t;
-				hitInfo = new RaycastHit { point = point, normal = (point - c.transform.position).normalized, distance = t, collider = c };
+				hitInfo = new RaycastHit { point = point, normal = (point - c.transform.position).normalized, collider = c };
 			}
 			return hitInfo.collider != null;
 		}
