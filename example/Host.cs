@@ -11,7 +11,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Host
 {
-	public const float frame = 1f / 30;
+	const float frame = 1f / 30;
 
 	static void Main()
 	{

@@ -212,7 +212,7 @@ public static class Scenes
 		canvas = make("Canvas");
 	}
 
-	public static GameObject make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = "Untagged")
+	static GameObject make(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0, string tag = "Untagged")
 	{
 		GameObject g = new GameObject(name) { tag = tag };
 		g.transform.parent = parent ? parent.transform : null;
