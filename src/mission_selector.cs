@@ -157,6 +157,7 @@ public class Mission_selector : MonoBehaviour {
 		GoogleAnalytics.Instance.LogEvent("Mission : " + mission_t +" "+ (mission_index + 1), " ABORTED " , "" , 0);
 
 		inMission = false;
+		timed = false;
 		AS.Stop();
 		GameObject.Find("SF").GetComponent<sound_effect>().Play_sound("abort_mission");
 		mission_becons.SetActive(true);
@@ -175,6 +176,7 @@ public class Mission_selector : MonoBehaviour {
 		inMission = false;
 		GameObject.Find("SF").GetComponent<sound_effect>().Play_sound("add_money");
 		// The reward is saved straight away, before the 5 s finish delay.
+		DS.load_game();
 		DS.money += mission_reward;
 		DS.save_game();
 		mission_comp.SetActive(true);
@@ -258,7 +260,7 @@ public class Mission_selector : MonoBehaviour {
 			GameObject.Find("Game_Manager").GetComponent<Game_Manager>().switch_to_walking(true);
 		}
 
-		restart = true;
+		if (!inMission) restart = true;
 		special_restart();
 
 		// Counts restarts from 1 to 5. The fifth one resets the count to 0 and forces an ad, so an

@@ -42,7 +42,7 @@ public class MissionTests
 		Assert.Equal("Eliminate 1 Thugs", MS.mission_txt.text);
 		Assert.False(find("arrow_model").activeSelf);
 		Assert.Contains(" COMPLETE ", run("press shoot", "wait 2", "release shoot"));
-		Assert.InRange(PlayerPrefs.GetInt("money"), 200, 210);
+		Assert.Equal(210, PlayerPrefs.GetInt("money"));
 		Assert.True(find("mission_comp").activeSelf);
 		run("wait 6");
 		Assert.False(find("shooting_mission").activeSelf);
@@ -102,15 +102,41 @@ public class MissionTests
 	}
 
 	[Fact]
-	public void abort_ends_the_mission_and_brings_the_beacons_back()
+	public void abort_ends_the_mission_and_its_countdown_and_brings_the_beacons_back()
 	{
-		Mission_selector MS = accept(-20, 19);
+		Mission_selector MS = accept(20, 19);
 		Assert.False(find("mission_becons").activeSelf);
 		Assert.Contains("[sound] abort_mission", run("tap Missions_selector abort_mission", "wait 0.5"));
 		Assert.False(MS.inMission);
 		Assert.True(find("mission_becons").activeSelf);
-		Assert.False(find("bombing_mission").activeSelf);
+		Assert.False(find("driving_mission").activeSelf);
 		Assert.False(find("abort_btn").activeSelf);
+		place("Player", -20, 19);
+		string printed = run("wait 10", "tap MissionControl accept_mission", "wait 15");
+		place("Player", -20, 38);
+		Assert.DoesNotContain(" FAILED ", printed + run("wait 0.1"));
+		Assert.False(find("mission_failed").activeSelf);
+		Assert.Equal(400, PlayerPrefs.GetInt("money"));
+	}
+
+	[Fact]
+	public void a_restart_while_running_leaves_the_ending_to_clean_up_and_one_after_it_restarts()
+	{
+		Mission_selector MS = accept(-20, 19);
+		run("tap Missions_selector restart_mission", "wait 0.5");
+		place("Player", -20, 38);
+		run("wait 6");
+		Assert.True(find("mission_becons").activeSelf);
+		Assert.False(find("abort_btn").activeSelf);
+		place("Player", -20, 19);
+		run("wait 0.1");
+		Assert.True(find("window_s").activeSelf);
+		run("tap MissionControl accept_mission", "wait 0.5");
+		place("Player", -20, 38);
+		run("wait 1", "tap Missions_selector restart_mission", "wait 6");
+		Assert.True(MS.inMission);
+		Assert.True(find("bombing_mission").activeSelf);
+		Assert.False(find("mission_becons").activeSelf);
 	}
 
 	[Fact]
