@@ -37,11 +37,12 @@ public class Game_Manager : MonoBehaviour {
 		if (state == "walking") {
 			cars = GameObject.FindGameObjectsWithTag ("CAR");
 			Tcars = GameObject.FindGameObjectsWithTag ("TrafficCar");
+			dist = 0;
 			foreach(GameObject car in cars)
 			{
 				float _dist1 = Vector3.Distance (car.transform.position, Player.transform.position);
 				// A dist of 0 means no candidate yet, so the first car always wins; dist is
-				// cleared again in switch_to_walking.
+				// cleared before each search.
 				if(dist == 0 || dist > _dist1)
 				{
 					dist = _dist1;

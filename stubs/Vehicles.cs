@@ -1,6 +1,6 @@
 // Stand-ins for the vehicle and traffic assets: CarUserControl (UnityStandardAssets.Vehicles.Car),
 // which drives its car from the "Vertical" and "Horizontal" axes while Active, and the traffic
-// asset's TSSimpleCar, which only says whether the car has crashed.
+// asset's TSSimpleCar, which marks itself crashed when a body faster than a walk runs into it.
 using UnityEngine;
 using UnityStandardAssets.CrossPlatformInput;
 
@@ -24,4 +24,10 @@ namespace UnityStandardAssets.Vehicles.Car
 public class TSSimpleCar : MonoBehaviour
 {
 	public bool crashed;
+
+	void OnCollisionEnter(Collision other)
+	{
+		Rigidbody body = other.gameObject.GetComponent<Rigidbody>();
+		if (body && body.velocity.magnitude > 3) crashed = true;
+	}
 }

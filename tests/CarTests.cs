@@ -37,8 +37,8 @@ public class CarTests
 	public void a_traffic_car_is_swapped_for_its_twin_which_is_driven()
 	{
 		start();
-		place("Player", -20, 3);
-		run("tap Game_Manager switch_to_driving");
+		place("Player", -20, -4);
+		run("press Vertical1", "wait 0.5", "release Vertical1", "wait 0.5", "tap Game_Manager switch_to_driving");
 		GameObject twin = find("traffic_car_drivable");
 		Assert.False(find("traffic_car").activeSelf);
 		Assert.True(twin.activeSelf);
@@ -49,13 +49,19 @@ public class CarTests
 	}
 
 	[Fact]
-	public void a_crashed_traffic_car_is_refused()
+	public void a_traffic_car_run_into_is_refused_and_then_the_nearest_car_is_entered()
 	{
-		start();
-		get<TSSimpleCar>("traffic_car").crashed = true;
+		start("Gameplay", "tap Game_Manager switch_to_driving");
+		place("car", -20, -10);
+		run("press Vertical", "wait 1", "release Vertical", "wait 0.5", "tap Game_Manager switch_to_walking false");
+		Assert.True(get<TSSimpleCar>("traffic_car").crashed);
 		place("Player", -20, 3);
 		Assert.Contains("[sound] abort_mission", run("tap Game_Manager switch_to_driving"));
-		Assert.Equal("walking", get<Game_Manager>("Game_Manager").state);
+		Game_Manager GM = get<Game_Manager>("Game_Manager");
+		Assert.Equal("walking", GM.state);
 		Assert.True(find("traffic_car").activeSelf);
+		place("Player", at("car").x, at("car").z + 5);
+		Assert.Contains("[sound] enter_car", run("tap Game_Manager switch_to_driving"));
+		Assert.Same(find("car"), GM.closest_car);
 	}
 }
