@@ -70,7 +70,7 @@ public static class Scenes
 
 		GameObject cam = make("Camera", null, 0, 3, -6, "MainCamera");
 		cam.AddComponent<Camera>();
-		cam.AddComponent<SmoothFollow>();
+		typeof(SmoothFollow).GetField("rotationDamping", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(cam.AddComponent<SmoothFollow>(), 3f);
 		Cam_pivot_script CPS = cam.AddComponent<Cam_pivot_script>();
 		CPS.Player = player;
 		make("mission_arrow", cam, 0, -1, 3).AddComponent<Arrow_script>();

@@ -1,5 +1,6 @@
 // Stand-in for the Standard Assets cross-platform input (UnityStandardAssets.CrossPlatformInput):
-// named virtual axes that touch controls write and movement scripts read.
+// named virtual axes that touch controls write and movement scripts read; they go with the scene,
+// so a newly loaded scene starts with every axis at rest.
 using System.Collections.Generic;
 using UnityEngine;
 

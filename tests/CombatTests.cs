@@ -82,6 +82,19 @@ public class CombatTests
 	}
 
 	[Fact]
+	public void a_player_who_drowns_while_walking_stands_still_after_the_respawn()
+	{
+		start();
+		place("Player", -40, -53);
+		run("press Vertical1", "wait 1", "release Vertical1", "wait 0.5");
+		Assert.True(find("dead_drown").activeSelf);
+		run("tap Gameplay_menu change_menu respawn", "wait 15");
+		Assert.Equal("Gameplay", Application.loadedLevelName);
+		run("wait 3");
+		Assert.Equal(Vector3.zero.ToString(), at("Player").ToString());
+	}
+
+	[Fact]
 	public void every_third_respawn_shows_an_interstitial()
 	{
 		start();

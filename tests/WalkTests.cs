@@ -16,6 +16,16 @@ public class WalkTests
 	}
 
 	[Fact]
+	public void the_camera_swings_round_behind_the_player_who_turns_round()
+	{
+		start("Gameplay", "press look1", "wait 2", "release look1", "wait 1");
+		Transform player = find("Player").transform;
+		Assert.InRange(player.eulerAngles.y, 160, 200);
+		Vector3 behind = player.position - player.TransformDirection(Vector3.forward) * 6 + new Vector3(0, 3, 0);
+		Assert.InRange(Vector3.Distance(at("Camera"), behind), 0, 1);
+	}
+
+	[Fact]
 	public void a_released_button_stops_the_player_on_an_axis_shared_with_the_back_button()
 	{
 		start("Gameplay", "press Vertical1", "wait 1", "release Vertical1", "wait 0.5");
