@@ -58,8 +58,7 @@ public class DataSave : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Zeroes money and every car flag; only money is read back, so the car fields keep their old
-	/// values until the next load_game.
+	/// Zeroes money and every car flag, then reads them back, so a later save_game keeps the reset.
 	/// </summary>
 	public void reset_saves()
 	{
@@ -74,6 +73,7 @@ public class DataSave : MonoBehaviour {
 		PlayerPrefs.SetInt ("car7", 0);
 		PlayerPrefs.SetInt ("car8", 0);
 		PlayerPrefs.SetInt ("car9", 0);
+		load_game ();
 	}
 
 	// Update is called once per frame

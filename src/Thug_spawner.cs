@@ -17,7 +17,7 @@ public class Thug_spawner : MonoBehaviour {
 	
 	private bool spawned;
 	
-	void onAwake () {
+	void Awake () {
 		start_mission();
 	}
 	

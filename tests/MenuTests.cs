@@ -33,9 +33,12 @@ public class MenuTests
 		start("Menu");
 		PlayerPrefs.SetInt("money", 500);
 		PlayerPrefs.SetInt("car3", 1);
+		Application.LoadLevel("Menu");
+		run("wait 0.1");
 		MainMenu_script menu = get<MainMenu_script>("MainMenu");
 		menu.new_game();
 		menu.new_game();
+		menu.DS.save_game();
 		Assert.Equal(1, count(run("wait 0.1"), "[ads] interstitial shown"));
 		Assert.Equal("loadlvls", Application.loadedLevelName);
 		Assert.Equal(0, PlayerPrefs.GetInt("money"));
