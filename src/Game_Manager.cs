@@ -52,7 +52,8 @@ public class Game_Manager : MonoBehaviour {
 			foreach(GameObject Tcar in Tcars)
 			{
 				float _dist1 = Vector3.Distance (Tcar.transform.position, Player.transform.position);
-				if(dist == 0 || dist > _dist1)
+				// Pedestrians share the TrafficCar tag; only a car with a Car_switcher can be entered.
+				if((dist == 0 || dist > _dist1) && Tcar.GetComponent<UnityStandardAssets.Vehicles.Car.Car_switcher>())
 				{
 					dist = _dist1;
 					closest_car = Tcar;

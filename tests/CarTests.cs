@@ -15,6 +15,7 @@ public class CarTests
 		Game_Manager GM = get<Game_Manager>("Game_Manager");
 		Assert.Equal("walking", GM.state);
 		place("Player", 0, 0);
+		place("pedestrian", 1, 1);
 		Assert.Contains("[sound] enter_car", run("tap Game_Manager switch_to_driving", "wait 0.5"));
 		Car_switcher car = get<Car_switcher>("car");
 		Assert.Equal("driving", GM.state);
