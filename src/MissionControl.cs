@@ -13,12 +13,12 @@ public class MissionControl : MonoBehaviour {
 	public GameObject enter_s;
 	public GameObject deny_s;
 	public GameObject mission_image;
-	private string modde;
-	private int R;
+	private string mission_mode;
+	private int mission_reward;
 	public int thugs;
 	public float mission_tim;
 	public Mission_selector MS;
-	private int inde;
+	private int mission_index;
 	// Use this for initialization
 	void Start () {
 		window_s.SetActive (false);
@@ -29,10 +29,10 @@ public class MissionControl : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stores the offer until accepted; an unknown mode keeps the previous sprite, and indexOf is
+	/// Stores the offer until accepted; an unknown mode keeps the previous sprite, and index is
 	/// passed back as mission_index.
 	/// </summary>
-	public void show_mission(string mode, string description, int reward, int thugs_to_kill, float mission_time, int indexOf)
+	public void show_mission(string mode, string description, int reward, int thugs_to_kill, float mission_time, int index)
 	{
 		if(mode == "shooting")
 		{
@@ -50,9 +50,9 @@ public class MissionControl : MonoBehaviour {
 		{
 			Mission_type.sprite = mission_type4;
 		}
-		inde = indexOf;
-		modde = mode;
-		R = reward;
+		mission_index = index;
+		mission_mode = mode;
+		mission_reward = reward;
 		thugs = thugs_to_kill;
 		mission_tim = mission_time;
 		window_s.SetActive (true);
@@ -80,9 +80,9 @@ public class MissionControl : MonoBehaviour {
 	public void accept_mission()
 	{
 		GameObject.Find("SF").GetComponent<sound_effect>().Play_sound("add_money");
-		MS.mission_index = inde;
-		MS.mission_type = modde;
-		MS.mission_reward = R;
+		MS.mission_index = mission_index;
+		MS.mission_type = mission_mode;
+		MS.mission_reward = mission_reward;
 		MS.thugs_to_kill = thugs;
 		MS.seconds_to_end = mission_tim;
 		MS.accept_mission ();
