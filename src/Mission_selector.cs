@@ -74,34 +74,34 @@ public class Mission_selector : MonoBehaviour {
 	}
 
 
-	public void select_mission(string T, int I){
-		if (T == "shooting"){
-			current_mission = shooting_missions[I];
+	public void select_mission(string type, int index){
+		if (type == "shooting"){
+			current_mission = shooting_missions[index];
 			mission_icon_s.sprite = shoot_icon;
 			current_mission.GetComponent<shooting_mission>().start_mission();
 		}
 
 
-		if (T == "driving"){
-			current_mission = driving_missions[I];
+		if (type == "driving"){
+			current_mission = driving_missions[index];
 			mission_icon_s.sprite = drive_icon;
 			// Only driving jobs turn on the countdown in Update. The other types never set timed
 			// here.
 			timed = true;
 		}
 
-		if (T == "bombing"){
-			current_mission = bombing_missions[I];
+		if (type == "bombing"){
+			current_mission = bombing_missions[index];
 			mission_icon_s.sprite = bomb_icon;
 		}
 
-		if (T == "recover"){
-			current_mission = recovery_missions[I];
+		if (type == "recover"){
+			current_mission = recovery_missions[index];
 			mission_icon_s.sprite = recover_icon;
 		}
 
 
-		mission_t = T;
+		mission_t = type;
 
 		current_mission.SetActive(true);
 		// assign_stuff reads mission_t, so mission_t has to be set first.
@@ -253,8 +253,7 @@ public class Mission_selector : MonoBehaviour {
 
 	public void restart_mission(){
 
-		string STATE = GameObject.Find("Game_Manager").GetComponent<Game_Manager>().state;
-		if (STATE == "driving"){
+		if (GameObject.Find("Game_Manager").GetComponent<Game_Manager>().state == "driving"){
 			Debug.Log("Switch to walking");
 			// Leaves the vehicle first so the player object can be moved to the job's marker.
 			GameObject.Find("Game_Manager").GetComponent<Game_Manager>().switch_to_walking(true);
@@ -289,31 +288,31 @@ public class Mission_selector : MonoBehaviour {
 		seconds_to_end = MC.mission_tim;
 		inMission = true;
 		
-		GameObject T = GameObject.Find("Player");
+		GameObject player = GameObject.Find("Player");
 		// This line always indexes shooting_markers, so mission_index must be valid there for
 		// every job type.
-		GameObject ME = shooting_markers[mission_index].gameObject;
+		GameObject marker = shooting_markers[mission_index].gameObject;
 		
 		if (mission_t == "shooting"){
 			
-			ME = shooting_markers[mission_index].gameObject;
+			marker = shooting_markers[mission_index].gameObject;
 			
 		}
 		
 		if (mission_t == "driving"){
-			ME = driving_markers[mission_index].gameObject;
+			marker = driving_markers[mission_index].gameObject;
 		}
 		
 		if (mission_t == "bombing"){
 			
-			ME = bombing_markers[mission_index].gameObject;
+			marker = bombing_markers[mission_index].gameObject;
 		}
 		
 		if (mission_t == "recover"){
-			ME = recovery_markers[mission_index].gameObject;
+			marker = recovery_markers[mission_index].gameObject;
 		}
 		
-		T.transform.position = ME.transform.position;
+		player.transform.position = marker.transform.position;
 		
 		// Reuses the mission_type and mission_index that are still set from the original accept.
 		accept_mission();
