@@ -23,7 +23,7 @@ namespace SimpleJSON
                 // throwing.
                 if (aIndex < 0 || aIndex >= this.m_List.Count)
                 {
-                    return new JSONLazyCreator((JSONNode)this);
+                    return new JSONLazyCreator(this);
                 }
                 return this.m_List[aIndex];
             }
@@ -47,7 +47,7 @@ namespace SimpleJSON
             get
             {
                 // String keys never match anything. Reads return a lazy creator and writes append.
-                return new JSONLazyCreator((JSONNode)this);
+                return new JSONLazyCreator(this);
             }
             set
             {
@@ -139,7 +139,7 @@ namespace SimpleJSON
         public override void Serialize(BinaryWriter aWriter)
         {
             // Writes tag byte 1 for an array, then the Int32 count, then each child in order.
-            aWriter.Write((byte)1);
+            aWriter.Write((byte)JSONBinaryTag.Array);
             aWriter.Write(this.m_List.Count);
             for (int i = 0; i < this.m_List.Count; i++)
             {

@@ -234,7 +234,7 @@ namespace SimpleJSON
         public override void Add(string aKey, JSONNode aItem)
         {
             // A keyless child came from an index, so this node becomes an array.
-            JSONNode tmp = aKey == null ? (JSONNode)new JSONArray() : new JSONClass();
+            JSONNode tmp = aKey == null ? new JSONArray() : new JSONClass();
             tmp.Add(aKey, aItem);
             Set(tmp);
         }
