@@ -100,9 +100,9 @@ public class Thug_script : MonoBehaviour {
 			
 	RaycastHit hit;
      
-        Vector3 dr2 = raycaster.transform.TransformDirection(Vector3.forward);
-        Debug.DrawRay(raycaster.transform.position, dr2 * 50, Color.green);
-        if (Physics.Raycast(raycaster.transform.position, dr2, out hit, 50))
+        Vector3 direction = raycaster.transform.TransformDirection(Vector3.forward);
+        Debug.DrawRay(raycaster.transform.position, direction * 50, Color.green);
+        if (Physics.Raycast(raycaster.transform.position, direction, out hit, 50))
         {
             if(hit.transform.tag != "city")
             {
